@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The base of the game's screens.
+/// </summary>
+public class BasePanel : MonoBehaviour
+{
+}
