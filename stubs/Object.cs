@@ -25,16 +25,15 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return base.GetHashCode(); }
 
+		/// <summary>Destroys a game object and its children (the scripts destroy no single component).</summary>
 		public static void Destroy(Object o)
 		{
-			GameObject go = o as GameObject ?? (o as Component)?.gameObject;
-			if (go != null) Engine.Destroy(go);
+			Engine.Destroy((GameObject)o);
 		}
 
 		public static void DontDestroyOnLoad(Object o)
 		{
-			GameObject go = o as GameObject ?? ((Component)o).gameObject;
-			go.transform.root.gameObject.kept = true;
+			((GameObject)o).transform.root.gameObject.kept = true;
 		}
 
 		public static T FindObjectOfType<T>() where T : Component
