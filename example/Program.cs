@@ -2,6 +2,7 @@
 // takes the player's taps and drags as typed commands, one a line, until the end of input.
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -69,8 +70,9 @@ public static class Program
 		string[] parts = button.Split('.');
 		Type type = typeof(GameManager).Assembly.GetType(parts[0]);
 		MethodInfo method = type == null || parts.Length < 2 ? null : type.GetMethod(parts[1]);
-		GameObject owner = type == null ? null : Array.Find(Engine.Objects, go => go.activeInHierarchy && Array.Exists(go.GetComponents<Component>(), type.IsInstanceOfType));
-		if (method == null || owner == null)
+		Component owner = method == null ? null : Engine.Objects.Where(go => go.activeInHierarchy)
+			.Select(go => Array.Find(go.GetComponents<Component>(), type.IsInstanceOfType)).FirstOrDefault(c => c != null);
+		if (owner == null)
 		{
 			Console.WriteLine("no button " + button + " on screen");
 			return;
@@ -82,7 +84,7 @@ public static class Program
 			Type wanted = parameters[0].ParameterType;
 			values = new[] { wanted == typeof(GameObject) ? Find(argument) : Convert.ChangeType(argument, wanted, CultureInfo.InvariantCulture) };
 		}
-		method.Invoke(Array.Find(owner.GetComponents<Component>(), type.IsInstanceOfType), values);
+		method.Invoke(owner, values);
 	}
 
 	/// <summary>As NGUI's touch: only an active object with an enabled BoxCollider takes it.</summary>
