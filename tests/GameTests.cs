@@ -216,6 +216,16 @@ public class GameTests
 		new[] { "drag BoneFillerDrop boneFiller 3.4", "wait 2.5" },
 	};
 
+	/// <summary>Selects the patient and plays the first steps of its treatment path; returns the whole path.</summary>
+	string[][] Treat(int character, int steps)
+	{
+		Select(character);
+		string[][] path = Steps.Concat(character == 1 || character == 2 ? NoseSteps : BoneSteps).ToArray();
+		if (character == 3) path[2] = path[2].Prepend("drag Bandage3 Bruise3").ToArray();
+		foreach (string[] step in path.Take(steps)) Play(step);
+		return path;
+	}
+
 	/// <summary>Plays the treatment up to a step; that step must unlock or show what comes next.</summary>
 	[Theory]
 	[InlineData(1, 1, "Stethoscope", "sound tempUpSound")]
@@ -235,12 +245,9 @@ public class GameTests
 	[InlineData(0, 8, "FinalPanel", "scene FinalPanel")]
 	public void TreatmentStepUnlocksTheNext(int character, int step, string next, string heard)
 	{
-		Select(character);
-		string[][] steps = Steps.Concat(character == 1 || character == 2 ? NoseSteps : BoneSteps).ToArray();
-		if (character == 3) steps[2] = steps[2].Prepend("drag Bandage3 Bruise3").ToArray();
-		for (int i = 0; i < step - 1; i++) Play(steps[i]);
+		string[][] path = Treat(character, step - 1);
 		Assert.False(Touchable(next));
-		string log = Play(steps[step - 1]);
+		string log = Play(path[step - 1]);
 		Assert.True(Touchable(next));
 		Assert.Contains(heard ?? "", log);
 	}
@@ -272,8 +279,7 @@ public class GameTests
 	[Fact]
 	public void TissueSniffsOnceAtSeventyAndOnceAtThirtyPercent()
 	{
-		Select(1);
-		foreach (string[] step in Steps.Concat(NoseSteps).Take(5)) Play(step);
+		Treat(1, 5);
 		string log = Play("drag TissuePaper Nosei 0.84");
 		Assert.Single(log.Split('\n'), line => line == "sound sniffingSound");
 		log = Play("drag TissuePaper Nosei 2.1");
@@ -284,8 +290,7 @@ public class GameTests
 	[Fact]
 	public void ScannerLoopsWhileHeld()
 	{
-		Select(0);
-		foreach (string[] step in Steps.Concat(BoneSteps).Take(5)) Play(step);
+		Treat(0, 5);
 		Assert.Contains("play xraySound", Play("press XrayMachine"));
 		Assert.Contains("stop xraySound", Play("release XrayMachine"));
 		Assert.True(Active("XrayPanel"));
@@ -296,8 +301,7 @@ public class GameTests
 	[Fact]
 	public void ViewportFollowsTheScannerWindowAndTurnsOff()
 	{
-		Select(0);
-		foreach (string[] step in Steps.Concat(BoneSteps).Take(4)) Play(step);
+		Treat(0, 4);
 		Camera camera = Find("XrayCamera").GetComponent<Camera>();
 		Assert.False(camera.enabled);
 		Play(BoneSteps[0]);
