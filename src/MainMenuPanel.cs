@@ -84,8 +84,6 @@ public class MainMenuPanel : BasePanel
 		soundButton[1].PlayForward();
 		
 		this.Invoke("OnSelectionScreen",1.7f);
-		
-		SoundManager.Instance.PlayButtonClickSound();
 	}
 	
 	void OnSelectionScreen()

@@ -66,9 +66,10 @@ public class NoseBalmDrop : MonoBehaviour {
 			// progress bar is not part of the check.
 			if(balmOnNose[0].alpha > 0.999f || balmOnNose[1].alpha > 0.999f)
 			{
-				// Hides this object's texture, but its collider stays on, so staying in contact
-				// may trigger this again.
+				// Hides this object's texture and turns its collider off, so staying in contact
+				// does not trigger this again.
 				GetComponent<UITexture>().enabled = false; 
+				GetComponent<BoxCollider>().enabled = false; 
 				balmBox.color = Color.gray; 
 				isNoseBalm = true; 
 				syrupScaling.PlayForward();

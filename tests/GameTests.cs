@@ -288,6 +288,14 @@ public class GameTests
 	}
 
 	[Fact]
+	public void NoseBalmHeldOnPastFullFinishesOnce()
+	{
+		Treat(1, 8);
+		string log = Play("drag NoseBalmDrop NoseBalm 3");
+		Assert.Single(log.Split('\n'), line => line == "particles EmitShineParticles");
+	}
+
+	[Fact]
 	public void ScannerLoopsWhileHeld()
 	{
 		Treat(0, 5);
