@@ -91,10 +91,9 @@ public class TissuePaper : MonoBehaviour {
 		icePackPos.GetComponents<TweenPosition>()[1].PlayForward(); 
 		tissuePos.GetComponents<TweenPosition>()[1].PlayForward(); 
 		container4.SetActive(true); 
-		// This name clears container3 here, not container1.
-		Invoke("OnContainer1Finished", 1.5f); 
+		Invoke("OnContainer3Finished", 1.5f); 
 	}
-	void OnContainer1Finished()
+	void OnContainer3Finished()
 	{
 		this.container3.gameObject.SetActive(false); 
 		progressBar.value = 0f; 
