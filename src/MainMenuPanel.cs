@@ -18,7 +18,7 @@ public class MainMenuPanel : BasePanel
 	
 	public GameObject eyeBlinks;
 	
-	private bool isPressed = true;
+	private bool isSoundOn = true;
 	
 	void Start()
 	{
@@ -27,14 +27,13 @@ public class MainMenuPanel : BasePanel
 		GoogleAnalytics.LogScreenView("MainMenu Screen");
 			
 		// The sound icon follows the global AudioListener volume, which outlives this panel.
-		// isPressed true means sound is on.
 		if(AudioListener.volume == 0)
 		{
 			soundOff.SetActive(true);
 			
 			soundOn.SetActive(false);
 			
-			isPressed = false;
+			isSoundOn = false;
 		}
 		else
 		{
@@ -42,7 +41,7 @@ public class MainMenuPanel : BasePanel
 			
 			soundOn.SetActive(true);
 			
-			isPressed = true;
+			isSoundOn = true;
 		}
 		// Blink cycle: eyes closed 0.2s, open 3s, closed 0.2s, open 0.7s, closed 0.2s, open 3s,
 		// then repeat. One cycle is 7.3s.
@@ -100,7 +99,7 @@ public class MainMenuPanel : BasePanel
 	
 	public void OnSoundButtonClickecd()
 	{
-		if(isPressed == true)
+		if(isSoundOn == true)
 		{
 			// AudioListener.volume is global, so this mutes every source, independently of
 			// SoundManager.isSound.
@@ -108,7 +107,7 @@ public class MainMenuPanel : BasePanel
 			SoundManager.Instance.PlayButtonClickSound();
 			soundOff.SetActive(true);
 			soundOn.SetActive(false);
-			isPressed =false;
+			isSoundOn =false;
 		}
 		else
 		{
@@ -116,7 +115,7 @@ public class MainMenuPanel : BasePanel
 			SoundManager.Instance.PlayButtonClickSound();
 			soundOn.SetActive(true);
 			soundOff.SetActive(false);
-			isPressed =true;
+			isSoundOn =true;
 			
 		}
 	}
