@@ -17,7 +17,7 @@ public class BoneFillerDrop : MonoBehaviour {
 	public GameObject boneFillingPanel;
 	public UIProgressBar progressBar;
 
-	bool isCrackFilled = false;
+	bool isFilling = false;
 
 	// Use this for initialization
 	void Start () {
@@ -36,16 +36,16 @@ public class BoneFillerDrop : MonoBehaviour {
 			boneFillerTube.enabled = false;
 			boneFillerTube.transform.localScale = new Vector3(1f,1f,1f);
 			// Filling only happens while the tube is held down; releasing it stops the filling.
-			isCrackFilled = true;
+			isFilling = true;
 		}else{
-			isCrackFilled = false;
+			isFilling = false;
 		}
 	
 	}
 
 	void OnTriggerStay(Collider other){
 		
-		if(other.gameObject.tag == "boneFiller" && isCrackFilled){
+		if(other.gameObject.tag == "boneFiller" && isFilling){
 
 			// adding the almount of alpha on the touch region
 			other.gameObject.GetComponent<UITexture>().alpha += 0.006f;
