@@ -55,7 +55,7 @@ public class EyeDroper : MonoBehaviour {
 		if (isPressed) 
 		{
 			gesture.SetActive(false);
-			(GetComponent <TweenScale> ()).enabled = false;
+			GetComponent<TweenScale>().enabled = false;
 			// The idle TweenScale pulse may be stopped at any size, so the scale is reset to 1 or
 			// the tool stays shrunk or swollen.
 			transform.localScale = new Vector3(1f, 1f, 1f); 

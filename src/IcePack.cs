@@ -61,7 +61,7 @@ public class IcePack : MonoBehaviour {
 		{
 			gesture.SetActive(false); 
 			progressBarPanel.SetActive(true); 
-			(GetComponent <TweenScale> ()).enabled = false; 
+			GetComponent<TweenScale>().enabled = false; 
 		}
 		else
 		{

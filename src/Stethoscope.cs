@@ -44,7 +44,7 @@ public class Stethoscope : MonoBehaviour {
 		if (isPressed) 
 		{
 			gesture.SetActive(false); 
-			(GetComponent <TweenScale> ()).enabled = false; 
+			GetComponent<TweenScale>().enabled = false; 
 		}
 		else
 		{

@@ -34,7 +34,7 @@ public class Thermometer : MonoBehaviour {
 			gesture.SetActive(false); 
 			// characterSelectionIndex must be a valid index into expressionsAble.
 			expressionsAble[GameManager.Instance.characterSelectionIndex].SetActive(true);
-			(GetComponent <TweenScale> ()).enabled = false; 
+			GetComponent<TweenScale>().enabled = false; 
 			transform.localScale = new Vector3(1f,1f,1f); 
 		}
 		else
