@@ -39,7 +39,7 @@ public class GameManager :  Singleton<GameManager> {
 		}
 		// Goes through Instance, not this, so the flag is set on whichever manager is the live
 		// one.
-		Singleton<GameManager>.Instance.isSoundPaused = false;
+		Instance.isSoundPaused = false;
 	}
 
 	public void OnDestroy()
